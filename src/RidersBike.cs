@@ -19,10 +19,11 @@ public class RidersBike : MonoBehaviour {
     public bool FakeCoins;
     void Start()
     {
-        // Both lock arrays are sized by Bikes.Length, so Riders must have at least as many entries
-        // or rider lookups go out of range.
-        BLocks = new bool[Bikes.Length];
-        RLocks = new bool[Bikes.Length];
+        // Both lock arrays are sized by the longer of Bikes and Riders, so every bike and rider
+        // index has a flag.
+        int count = Mathf.Max(Bikes.Length, Riders.Length);
+        BLocks = new bool[count];
+        RLocks = new bool[count];
         if (FakeCoins)
         {
             PlayerPrefs.DeleteAll();
@@ -32,7 +33,7 @@ public class RidersBike : MonoBehaviour {
         // except index 0, which starts unlocked.
         if (PlayerPrefx.IsAvailable("Block0"))
         {
-            for (int i = 0; i < Bikes.Length; i++)
+            for (int i = 0; i < count; i++)
             {
                 BLocks[i] = PlayerPrefx.GetBool("Block" + i);
                 RLocks[i] = PlayerPrefx.GetBool("Rlock" + i);
@@ -40,7 +41,7 @@ public class RidersBike : MonoBehaviour {
         }
         else
         {
-            for (int i = 0; i < Bikes.Length; i++)
+            for (int i = 0; i < count; i++)
             {
                 PlayerPrefx.SetBool("Block" + i, false);
                 PlayerPrefx.SetBool("Rlock" + i, false);

@@ -33,6 +33,7 @@ public class TimeCalculator : MonoBehaviour {
         Total = 0;
         TotalSeconds = 0;
         isStart = false;
+        MinutSet = false;
 
     }
     public bool IsStart()

@@ -172,6 +172,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
+        public static int Max(int a, int b) => Math.Max(a, b);
         // Halves round to even, as in the engine.
         public static int RoundToInt(float f) => (int)MathF.Round(f);
     }

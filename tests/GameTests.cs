@@ -77,6 +77,11 @@ public class GameTests
         Assert.True(rb.RLocks[1]);
         Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
         Assert.Equal("Next", Label(rb.NextButton2));
+        Array.Resize(ref rb.Riders, 6);
+        rb.Riders[5] = new GameObject("Rider5");
+        Run("Garage Start", "Garage Next", "Garage Next", "Garage Next", "Garage Next");
+        Assert.True(rb.Riders[5].activeSelf);
+        Assert.Equal("Unlock", Label(rb.NextButton2));
         Run("Garage BackToBikes");
         Assert.True(rb.BikesUI.activeSelf);
         Assert.False(rb.RiderUI.activeSelf);
@@ -227,12 +232,14 @@ public class GameTests
     public void TimerShowsTheMinuteAndResetsToZero()
     {
         TimeCalculator timer = Game.Find<TimeCalculator>("Timer");
-        Run("Timer StartTimer", "frames 3700");
+        Run("Timer StartTimer", "frames 3600");
         Assert.StartsWith("01:", timer.MText.text);
         Run("Timer ResetTimer", "frames 10");
         Assert.False(timer.IsStart());
         Assert.Equal(0, timer.GetMinuts());
         Assert.Equal(0, timer.TotalTime());
+        Run("Timer StartTimer", "frames 3600");
+        Assert.StartsWith("01:", timer.MText.text);
     }
 
     [Fact]
