@@ -75,7 +75,7 @@ public class RidersBike : MonoBehaviour {
             }
             else
             {
-                Lock.color = new Color(1, 1, 1, 1);
+                Lock.color = Color.white;
                 NextButton.GetComponentInChildren<Text>().text = "Unlock";
             }
             Bikes[cb].SetActive(true);
@@ -96,7 +96,7 @@ public class RidersBike : MonoBehaviour {
             }
             else
             {
-                Lock2.color = new Color(1, 1, 1, 1);
+                Lock2.color = Color.white;
                 NextButton2.GetComponentInChildren<Text>().text = "Unlock";
             }
             Riders[cr].SetActive(true);
